@@ -31,6 +31,7 @@ public class SoundVolume
 }
 
 public class SoundManager : MonoBehaviour {
+    public static class BGMList { public const int Title_BGM = 1; } // 0はマップのBGM
     protected static SoundManager instance;
 
     public SoundVolume volume = new SoundVolume();

@@ -1,0 +1,6 @@
+/*
+ * The tap effects' pool (MainPanel.tapEffectPool); Pool does the work.
+ */
+public class EffectPool : Pool
+{
+}
