@@ -20,23 +20,31 @@ public class BossStatusPrefab : MonoBehaviour
     public void Init(bool isEnemyBoss, int num, int kakera)
     {
         bossNumber = num;
-        if (bossNumber < 100)
-        {
-            bossNameText.text = CommonCanvas.s_CommonCanvas.enemyMasterTable.All[bossNumber].NameList_Boss[CommonCanvas.LOCALIZE_NUMBER];
-            bossImage.sprite = Resources.Load<Sprite>("Boss/" + bossNumber);
-        }
-        else
-        {
-            BossMaster bossMaster = CommonCanvas.s_CommonCanvas.bossMasterTable.All[bossNumber - 100];
-            bossNameText.text = bossMaster.NameList[CommonCanvas.LOCALIZE_NUMBER];
-            bossImage.sprite = Resources.Load<Sprite>("AreaBoss/" + bossMaster.BossNumber);
-        }
+        SetBossView(bossNumber, bossNameText, bossImage);
         kakeraAmountText.text = "x " + kakera;
 
         setButton.gameObject.SetActive(!isEnemyBoss);
         // 既にセット中のボスなら押せない
         setButton.interactable = SavableSingleton<SaveData>.Instance.setBossNumber != bossNumber;
         gameObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// ボスの名前と画像をセットする（100以上はエリアボスの行 + 100）
+    /// </summary>
+    public static void SetBossView(int bossNumber, Text nameText, Image image)
+    {
+        if (bossNumber < 100)
+        {
+            nameText.text = CommonCanvas.s_CommonCanvas.enemyMasterTable.All[bossNumber].NameList_Boss[CommonCanvas.LOCALIZE_NUMBER];
+            image.sprite = Resources.Load<Sprite>("Boss/" + bossNumber);
+        }
+        else
+        {
+            BossMaster bossMaster = CommonCanvas.s_CommonCanvas.bossMasterTable.All[bossNumber - 100];
+            nameText.text = bossMaster.NameList[CommonCanvas.LOCALIZE_NUMBER];
+            image.sprite = Resources.Load<Sprite>("AreaBoss/" + bossMaster.BossNumber);
+        }
     }
 
     public void PressSetButton()

@@ -12,18 +12,6 @@ public class MyBossObject : MonoBehaviour
 
     public void Init()
     {
-        int bossNumber = SavableSingleton<SaveData>.Instance.setBossNumber;
-        if (bossNumber < 100)
-        {
-            bossNameText.text = CommonCanvas.s_CommonCanvas.enemyMasterTable.All[bossNumber].NameList_Boss[CommonCanvas.LOCALIZE_NUMBER];
-            bossImage.sprite = Resources.Load<Sprite>("Boss/" + bossNumber);
-        }
-        else
-        {
-            // エリアボスは100を足した番号で持っている
-            BossMaster bossMaster = CommonCanvas.s_CommonCanvas.bossMasterTable.All[bossNumber - 100];
-            bossNameText.text = bossMaster.NameList[CommonCanvas.LOCALIZE_NUMBER];
-            bossImage.sprite = Resources.Load<Sprite>("AreaBoss/" + bossMaster.BossNumber);
-        }
+        BossStatusPrefab.SetBossView(SavableSingleton<SaveData>.Instance.setBossNumber, bossNameText, bossImage);
     }
 }
