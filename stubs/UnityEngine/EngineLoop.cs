@@ -2,7 +2,6 @@
 // application pauses and quit through this stand-in-only class, and Reset clears the world between runs.
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -149,7 +148,6 @@ namespace UnityEngine
                 clock = 0;
                 frameCount = 0;
                 deltaTime = 0f;
-                SceneManager.Forget();
                 PlayerPrefs.Forget();
                 Random.Forget();
             }

@@ -74,11 +74,6 @@ namespace UnityEngine
             LifeCycle.ActiveChanged(this, wasActive);
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));

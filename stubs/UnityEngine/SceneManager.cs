@@ -5,20 +5,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        internal Scene(string name)
-        {
-            this.name = name;
-        }
-
-        public string name { get; }
-    }
-
     public static class SceneManager
     {
         private static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-        private static string activeScene = "";
 
         // Stand-in only: build makes the scene's objects when LoadScene(name) is called.
         public static void AddScene(string name, Action build)
@@ -41,18 +30,7 @@ namespace UnityEngine.SceneManagement
                     LifeCycle.DestroyNow(root);
                 }
             }
-            activeScene = sceneName;
             build();
-        }
-
-        public static Scene GetActiveScene()
-        {
-            return new Scene(activeScene);
-        }
-
-        internal static void Forget()
-        {
-            activeScene = "";
         }
     }
 }

@@ -40,26 +40,6 @@ namespace UnityEngine
             set { localPosition = parentTransform is null ? value : value - parentTransform.position; }
         }
 
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
-        // A child by name, or a path of names separated by '/'; inactive children count.
-        public Transform Find(string path)
-        {
-            Transform current = this;
-            foreach (string part in path.Split('/'))
-            {
-                current = current.children.Find(t => t.name == part);
-                if (current is null)
-                {
-                    return null;
-                }
-            }
-            return current;
-        }
-
         public void SetParent(Transform newParent)
         {
             SetParent(newParent, true);
