@@ -103,6 +103,8 @@ public class AdmobManager : MonoBehaviour
     {
         //広告が閉じられたかどうかの判定をtrueにする
         is_close_interstitial = true;
+        //次のインタースティシャル広告をリクエストする
+        RequestInterstitial();
 
     }
 

@@ -167,6 +167,7 @@ public class BattleTests : GameTest
         Wait(boss.LimitTime);
         Assert.False(MainPanel.isAreaBossBattle);
         Assert.Contains("Ad: interstitial shown", Out);
+        Assert.EndsWith("Ad: interstitial loaded (ca-app-pub-XXXXXXXXXXXXXXXX/INTERSTITIAL_UNIT_ID)", Out.TrimEnd());
         Assert.Equal(1, Data.koukokuAmount);
         Assert.Equal(0, SoundManager.Instance.nowBGMNumber);
         Assert.Null(Text("areaBossTextBG"));
