@@ -110,48 +110,12 @@ public class CommonCanvas : MonoBehaviour
 
         //セーブデータの空きを埋める
         SaveData saveData = SavableSingleton<SaveData>.Instance;
-        for (int i = 0; i < saveData.friendDataList.Length; i++)
-        {
-            if (saveData.friendDataList[i] == null)
-            {
-                saveData.friendDataList[i] = new FriendData();
-            }
-        }
-        for (int i = 0; i < saveData.skillDataList.Length; i++)
-        {
-            if (saveData.skillDataList[i] == null)
-            {
-                saveData.skillDataList[i] = new SkillData();
-            }
-        }
-        for (int i = 0; i < saveData.soubiDataList.Length; i++)
-        {
-            if (saveData.soubiDataList[i] == null)
-            {
-                saveData.soubiDataList[i] = new SoubiData();
-            }
-        }
-        for (int i = 0; i < saveData.hihouDataList.Length; i++)
-        {
-            if (saveData.hihouDataList[i] == null)
-            {
-                saveData.hihouDataList[i] = new HihouData();
-            }
-        }
-        for (int i = 0; i < saveData.bossKakeraList.Length; i++)
-        {
-            if (saveData.bossKakeraList[i] == null)
-            {
-                saveData.bossKakeraList[i] = new KakeraData();
-            }
-        }
-        for (int i = 0; i < saveData.areaBossKakeraList.Length; i++)
-        {
-            if (saveData.areaBossKakeraList[i] == null)
-            {
-                saveData.areaBossKakeraList[i] = new KakeraData();
-            }
-        }
+        FillNull(saveData.friendDataList);
+        FillNull(saveData.skillDataList);
+        FillNull(saveData.soubiDataList);
+        FillNull(saveData.hihouDataList);
+        FillNull(saveData.bossKakeraList);
+        FillNull(saveData.areaBossKakeraList);
 
         //初回起動時はログイン時刻を記録（期間限定の24時間用）
         if (saveData.firstGameSceneBoolInt == 0)
@@ -159,6 +123,18 @@ public class CommonCanvas : MonoBehaviour
             saveData.firstGameSceneBoolInt = 1;
             saveData.firstLoginTime = DateTime.Now;
             saveData.Save();
+        }
+    }
+
+    //新しいセーブデータの空き(null)を埋める
+    private static void FillNull<T>(T[] list) where T : new()
+    {
+        for (int i = 0; i < list.Length; i++)
+        {
+            if (list[i] == null)
+            {
+                list[i] = new T();
+            }
         }
     }
 

@@ -27,9 +27,7 @@ public class SoubiContent : MonoBehaviour
             soubiNameText.text = soubiMaster.NameList[CommonCanvas.LOCALIZE_NUMBER];
             levelText.text = "Lv." + SavableSingleton<SaveData>.Instance.soubiDataList[num].level;
 
-            float amount = soubiMaster.Amount + soubiMaster.AmountRate * SavableSingleton<SaveData>.Instance.soubiDataList[num].level + CommonCanvas.s_CommonCanvas.abilityMasterTable.All[soubiMaster.AbilityNumber].TextAmount;
-            string tani = CommonCanvas.s_CommonCanvas.abilityMasterTable.All[soubiMaster.AbilityNumber].Tani;
-            abilityText.text = CommonCanvas.s_CommonCanvas.abilityMasterTable.All[soubiMaster.AbilityNumber].NameList[CommonCanvas.LOCALIZE_NUMBER] + amount + tani;
+            abilityText.text = AbilityText(num);
 
             // 選択中のスロットに装備中、他のスロットに装備中、未装備で色を分ける
             backImage.color = FooterMenu2.miSoubiColor;
@@ -49,6 +47,15 @@ public class SoubiContent : MonoBehaviour
             }
             gameObject.SetActive(true);
         }
+    }
+
+    //特性名 + (Amount + AmountRate x レベル + TextAmount) + 単位
+    public static string AbilityText(int num)
+    {
+        SoubiMaster soubiMaster = CommonCanvas.s_CommonCanvas.soubiMasterTable.All[num];
+        AbilityMaster abilityMaster = CommonCanvas.s_CommonCanvas.abilityMasterTable.All[soubiMaster.AbilityNumber];
+        float amount = soubiMaster.Amount + soubiMaster.AmountRate * SavableSingleton<SaveData>.Instance.soubiDataList[num].level + abilityMaster.TextAmount;
+        return abilityMaster.NameList[CommonCanvas.LOCALIZE_NUMBER] + amount + abilityMaster.Tani;
     }
 
     public void PressSelf()

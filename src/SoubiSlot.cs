@@ -41,12 +41,9 @@ public class SoubiSlot : MonoBehaviour
         }
         else
         {
-            SoubiMaster soubiMaster = CommonCanvas.s_CommonCanvas.soubiMasterTable.All[soubiNumber];
-            soubiNameText.text = soubiMaster.NameList[CommonCanvas.LOCALIZE_NUMBER];
+            soubiNameText.text = CommonCanvas.s_CommonCanvas.soubiMasterTable.All[soubiNumber].NameList[CommonCanvas.LOCALIZE_NUMBER];
 
-            float amount = soubiMaster.Amount + soubiMaster.AmountRate * SavableSingleton<SaveData>.Instance.soubiDataList[soubiNumber].level + CommonCanvas.s_CommonCanvas.abilityMasterTable.All[soubiMaster.AbilityNumber].TextAmount;
-            string tani = CommonCanvas.s_CommonCanvas.abilityMasterTable.All[soubiMaster.AbilityNumber].Tani;
-            abilityText.text = CommonCanvas.s_CommonCanvas.abilityMasterTable.All[soubiMaster.AbilityNumber].NameList[CommonCanvas.LOCALIZE_NUMBER] + amount + tani;
+            abilityText.text = SoubiContent.AbilityText(soubiNumber);
         }
 
         if (num == s_SelectSlotNumber)
