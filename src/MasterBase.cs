@@ -2,6 +2,7 @@
  * Sets an object's properties from name/value string pairs by reflection, converting each value to
  * the property's int, float or string type.
  */
+using System.Globalization;
 using System.Reflection;
 using System.Collections.Generic;
 
@@ -17,11 +18,11 @@ public class MasterBase {
 		// PropertyType throws. Properties of any other type are left unset.
 		PropertyInfo fi = GetType().GetProperty (key, BindingFlags.Instance|BindingFlags.NonPublic|BindingFlags.Public );
 		if (fi.PropertyType == typeof(int)) {
-			fi.SetValue (this, int.Parse (value), null);
+			fi.SetValue (this, int.Parse (value, CultureInfo.InvariantCulture), null);
 		} else if(fi.PropertyType == typeof(string)) {
 			fi.SetValue (this, value, null);
 		} else if(fi.PropertyType == typeof(float)) {
-			fi.SetValue (this, float.Parse (value), null);
+			fi.SetValue (this, float.Parse (value, CultureInfo.InvariantCulture), null);
 		}
 	}
 }

@@ -1,6 +1,7 @@
 // The rules that the jobs rest on: big-number arithmetic, master tables, the save's round trip,
 // level growth and drop ranks.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -73,7 +74,7 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void MasterTables_SkipShortLinesAndOneColumnTablesAndRejectUnknownColumns()
+    public void MasterTables_SkipShortLinesAndOneColumnTablesRejectUnknownColumnsAndIgnoreTheCulture()
     {
         string folder = "TestTables" + Guid.NewGuid().ToString("N");
         string dir = Path.Combine(AppContext.BaseDirectory, "Resources", folder);
@@ -94,6 +95,12 @@ public class RuleTests : GameTest
             one.Load(folder + "/one");
             Assert.Empty(one.All);
             Assert.Equal(1, Out.Split("Warning:").Length - 1);
+
+            // a culture that writes decimals with a comma reads the same values
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            MasterTableBase<Row> comma = new MasterTableBase<Row>();
+            comma.Load(folder + "/rows");
+            Assert.Equal(new[] { 2.5f, 4.5f }, comma.All.Select(r => r.B));
 
             Assert.Throws<NullReferenceException>(() => new MasterTableBase<Row>().Load(folder + "/bad"));
         }
