@@ -165,6 +165,8 @@ public class MainPanel : MonoBehaviour {
         //ボス戦を終了する
         isBossBattle = false;
         isWaitBossBattle = false;
+        isAreaBossBattle = false;
+        CommonCanvas.s_CommonCanvas.footerPanel.CheckAreaBossBattle(false);
         Header.s_header.timeBG.SetActive(false);
         Header.s_header.bossLoseButton.gameObject.SetActive(false);
         Header.s_header.bossBattleButton.gameObject.SetActive(false);

@@ -134,7 +134,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void AnAreaBoss_HealsFromItsElementTimesOutWithAnAdAndIsBeaten()
+    public void AnAreaBoss_HealsFromItsElementTimesOutWithAnAdEndsWhenLeftAndIsBeaten()
     {
         Enter("Map0");
         int row = Scenes.AreaBossRow(0);
@@ -144,6 +144,7 @@ public class BattleTests : GameTest
         // a strong hero and a stronger companion whose element heals this boss
         Data.heroLevel = 120;
         Data.friendDataList[healer].friendLevel = 130;
+        Data.isTaisenEnableBoolInt = 1;
         Restart("Map0");
 
         Run("press BossObject PressBossObject");
@@ -172,7 +173,18 @@ public class BattleTests : GameTest
         Assert.Equal(0, SoundManager.Instance.nowBGMNumber);
         Assert.Null(Text("areaBossTextBG"));
 
+        // leaving the fight through versus ends it: back on the map, a kill pays only its gold
         Run("wait 0.6", "press BossObject PressBossObject", "press BossPanel PressChallengeButton", "wait 1.8");
+        Run("press Header PressTaisenButton", "press TaisenPanel PressBackButton", "wait 0.6");
+        Assert.False(MainPanel.isAreaBossBattle);
+        Assert.Null(Text("areaBossTextBG"));
+        Tap();
+        Run("wait 0.6");
+        Assert.Null(Text("bossWinPanel/bossWinNameText"));
+        Assert.Equal(0, Data.areaBossKakeraList[row].kakera);
+        Assert.Equal(0, Data.bossWinList[boss.BossNumber]);
+
+        Run("press BossObject PressBossObject", "press BossPanel PressChallengeButton", "wait 1.8");
         DamageSet gold = Data.goldSet;
         TapUntil(() => !MainPanel.isAreaBossBattle);
         Assert.Equal(boss.NameList[1], Text("bossWinPanel/bossWinNameText"));
