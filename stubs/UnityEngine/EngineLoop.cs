@@ -17,8 +17,6 @@ namespace UnityEngine
         internal static double clock;
         internal static int frameCount;
         internal static float deltaTime;
-        // All simulated seconds ever run, across Reset (GameServerClock adds it to the machine's time).
-        internal static double totalSeconds;
 
         public const float FrameLength = 1f / 30f;
 
@@ -35,7 +33,6 @@ namespace UnityEngine
             frameCount++;
             deltaTime = dt;
             clock += dt;
-            totalSeconds += dt;
 
             RunStarts();
             foreach (MonoBehaviour script in scripts.ToArray())
@@ -105,15 +102,16 @@ namespace UnityEngine
         {
             SendToActiveScripts("OnApplicationPause", true);
             clock += seconds;
-            totalSeconds += seconds;
             SendToActiveScripts("OnApplicationPause", false);
         }
 
-        // OnApplicationQuit to active scripts; PlayerPrefs are written, as Unity does on quit.
+        // OnApplicationQuit to active scripts; PlayerPrefs are written, as Unity does on quit, and the
+        // server clock stand-in keeps this run's seconds.
         public static void Quit()
         {
             SendToActiveScripts("OnApplicationQuit");
             PlayerPrefs.Save();
+            GameServerClock.Save();
         }
 
         private static void SendToActiveScripts(string message, params object[] args)
@@ -149,6 +147,7 @@ namespace UnityEngine
                 frameCount = 0;
                 deltaTime = 0f;
                 PlayerPrefs.Forget();
+                GameServerClock.Forget();
                 Random.Forget();
             }
         }
