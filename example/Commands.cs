@@ -59,6 +59,26 @@ namespace Example
             }
         }
 
+        // The buttons whose state the scripts set, joined as the scene's click events join them: the
+        // component and method that a click calls, then the component, field and (in an array) index
+        // of the button. Such a method is pressed only while its button is active and interactable.
+        static readonly (string type, string method, string holder, string field, int index)[] Buttons =
+        {
+            ("HeroContent", "PressLevelUpButton", "HeroContent", "levelUpButton", -1),
+            ("FriendContent", "PressLevelUpButton", "FriendContent", "levelUpButton", -1),
+            ("SkillContent", "PressLevelUpButton", "SkillContent", "levelUpButton", -1),
+            ("SkillContent", "PressUseButton", "SkillContent", "useButton", -1),
+            ("FooterMenu4", "PressHihouGetButton", "FooterMenu4", "getButton", -1),
+            ("HihouContent", "PressLevelUpButton", "HihouContent", "thisButton", -1),
+            ("FooterMenu5", "PressGoldButton", "FooterMenu5", "useButtonList", 0),
+            ("FooterMenu5", "PressSkillButton", "FooterMenu5", "useButtonList", 1),
+            ("FooterMenu5", "GatyaButton", "FooterMenu5", "useButtonList", 2),
+            ("DialogPanel", "OpenTenseiPanel", "FooterMenu0", "tenseiButton", -1),
+            ("FooterMenu3", "PressAreaBossButton", "FooterMenu3", "areaBossButton", -1),
+            ("BossStatusPrefab", "PressSetButton", "BossStatusPrefab", "setButton", -1),
+            ("Header", "PressTaisenButton", "Header", "taisenButton", -1),
+        };
+
         static string Press(string[] w)
         {
             if (w.Length < 3 || w.Length > 4) return "usage: press TYPE[#N] METHOD [INT]\n";
@@ -90,6 +110,14 @@ namespace Example
                 return all.Count > active.Count
                     ? "press: " + w[1] + " is not active (" + active.Count + " active, " + (all.Count - active.Count) + " inactive)\n"
                     : "press: no " + w[1] + " (" + active.Count + " found)\n";
+            }
+
+            foreach (var b in Buttons.Where(b => b.type == typeName && b.method == w[2]))
+            {
+                Component holder = b.holder == typeName ? active[n] : Components(FindType(b.holder), false).FirstOrDefault();
+                object field = holder?.GetType().GetField(b.field).GetValue(holder);
+                Button button = b.index < 0 ? (Button)field : ((Button[])field)?[b.index];
+                if (button == null || !button.gameObject.activeInHierarchy || !button.interactable) return "press: " + b.field + (b.index < 0 ? "" : "[" + b.index + "]") + " is disabled\n";
             }
 
             string result = string.Empty;

@@ -202,6 +202,7 @@ public class BattleTests : GameTest
     {
         Enter("Map0");
         Data.friendDataList[0].friendLevel = 1;
+        Data.isTaisenEnableBoolInt = 1;
         Restart("Map0");
         // taps (and the companion's timer) start 0.5 s after the scene, 0.1 s before now
         float speed = CC.friendMasterTable.All[0].Speed;
@@ -228,7 +229,7 @@ public class BattleTests : GameTest
     }
 
     [Fact]
-    public void HeroLevelUp_TakesOneTenOrAllAffordableLevels()
+    public void HeroLevelUp_TakesOneTenOrAllAffordableLevelsAndNoMore()
     {
         Enter("Map0");
         Data.goldSet = new DamageSet(6, 1);
@@ -250,6 +251,11 @@ public class BattleTests : GameTest
         LevelUp(all, "Lv." + (12 + all));
         Assert.False(CC.characters.heroLevelUpContent.isEnableLevelUp);
         Assert.Equal("LEVEL UP x1", Text("heroContent/upLevelText"));
+        // too little gold for one more: the button is disabled and the press changes nothing
+        string gold = Text("Header/goldText");
+        Assert.Equal("press: levelUpButton is disabled\n", Commands.Run("press HeroContent PressLevelUpButton"));
+        Assert.Equal("Lv." + (12 + all), Text("heroContent/levelText"));
+        Assert.Equal(gold, Text("Header/goldText"));
 
         // a restart replays the levels to the same damage
         string damage = Text("heroContent/damageText");

@@ -57,6 +57,7 @@ public class FieldTests : GameTest
         Enter("Map0");
         Assert.InRange(Data.firstLoginTime, DateTime.Now.AddMinutes(-1), DateTime.Now);
         Data.firstLoginTime = DateTime.Now.AddDays(-1).AddSeconds(3);
+        Data.isTaisenEnableBoolInt = 1;
         Restart("Map0");
         Run("press Header PressTaisenButton", "press FooterPanel PressMenuButton 5");
         Assert.Matches("^0:0:[0-3]$", Text("limitKakinContent/limitTimeText"));
