@@ -233,7 +233,10 @@ namespace Example
             menu.skillContentList = new SkillContent[6];
             for (int i = 0; i < menu.skillContentList.Length; i++)
             {
-                menu.skillContentList[i] = Row(Ui.Add<SkillContent>(menu, "skill" + i));
+                SkillContent skill = Ui.Add<SkillContent>(menu, "skill" + i);
+                skill.waitLabel = Ui.Label(skill, "waitLabel", "待機中", "Cooldown");
+                skill.waitLabel.gameObject.SetActive(false);
+                menu.skillContentList[i] = Row(skill);
             }
             // PressOpenSelectLevelButton で開き、PressSelectLevelButton(2, 11, 101, 10000) で選ぶ
             menu.selectLevelButtonText = Ui.Add<Text>(Ui.Button(menu, "selectLevelButton"), "selectLevelButtonText");

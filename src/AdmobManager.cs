@@ -136,7 +136,7 @@ public class AdmobManager : MonoBehaviour
     #elif UNITY_IOS
 
             //iOS用の広告ユニットIDを設定
-            string adUnitId = "unexpected_platform";
+            string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/IOS_BANNER_UNIT_ID";
     #endif
 
         //バナー広告オブジェクトを作成

@@ -73,9 +73,11 @@ public class DamageTextPool : MonoBehaviour
             poolAttachedObject = null;
         }
         
+        pooledObjectList.RemoveAll(obj => obj == null);
+
         foreach (var obj in pooledObjectList)
         {
-            Destroy(obj);
+            Destroy(obj.gameObject);
         }
 
         pooledObjectList.Clear();
@@ -133,6 +135,9 @@ public class DamageTextPool : MonoBehaviour
     
     public void RemoveObject(int max)
     { 
+        // As in GetInstance, entries destroyed elsewhere are dropped before activeSelf is read.
+        pooledObjectList.RemoveAll(obj => obj == null);
+
         if (pooledObjectList.Count > max)
         {
             // With 12 entries and max 5, up to 7 inactive entries go; active ones are skipped, so

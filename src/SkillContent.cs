@@ -94,8 +94,9 @@ public class SkillContent : MonoBehaviour
 					this.levelUpButton.interactable = false;
 				}
 			}
-			// Clears the cooldown texts at once; Update fills them again on the next frame.
-			this.waitLabel.text = string.Empty;
+			// Hides the cooldown label and clears its time at once; Update shows them again on the
+			// next frame.
+			this.waitLabel.gameObject.SetActive(false);
 			this.waitTimeText.text = string.Empty;
 			this.levelText.text = "Lv." + SaveData.Instance.skillDataList[this.skillNum].skillLevel;
 			this.koukaText.text = skill.skillPower.ToString();

@@ -140,8 +140,8 @@ public class SkillMaster : MonoBehaviour
         skillList[num].isWaiting = false;
 
         // 次にスキル発動出来る時間を保存する
-        int usedTime = (int)(Time.realtimeSinceStartup + skillList[num].waitTime -
-            Ability.totalAbilityList[18]);
+        int usedTime = (int)(Time.realtimeSinceStartup + skillList[num].usingTimer +
+            skillList[num].waitTime - Ability.totalAbilityList[18]);
         usedTime += BackendMaster.s_BackEndMaster.userData.nowtime;
         SavableSingleton<SaveData>.Instance.skillDataList[num].usedTime = usedTime;
         SavableSingleton<SaveData>.Instance.Save();

@@ -52,12 +52,16 @@ public class MenuTests : GameTest
         Assert.False(skill.isUsing);
         Assert.Null(Text("skill0/useTimeText"));
         Assert.InRange(Seconds(Text("skill0/waitTimeText")), skill.waitTime - 2, skill.waitTime);
+        // a level-up in the cool-down keeps its label
+        Assert.Equal("Cooldown", Text("skill0/waitLabel"));
+        Run("press SkillContent PressLevelUpButton", "wait 0.1");
+        Assert.Equal("Cooldown", Text("skill0/waitLabel"));
 
         // the ready time was saved at use: what is left of it survives a restart
         Restart("Map0");
         Run("press FooterPanel PressMenuButton 0", "wait 0.1");
         int left = Seconds(Text("skill0/waitTimeText"));
-        Assert.InRange(left, skill.waitTime - skill.limitTime - 4, skill.waitTime - skill.limitTime);
+        Assert.InRange(left, skill.waitTime - 4, skill.waitTime);
         Run("pause 100", "wait 0.1");
         Assert.InRange(Seconds(Text("skill0/waitTimeText")), left - 101, left - 99);
     }
