@@ -40,7 +40,7 @@ public class DialogPanel : MonoBehaviour
     public GameObject tenseiPanel;
     public Text tenseiStoneText;
 
-    private string[] s1 = new string[] { "撃破タイム ", "Clear time ", "通关时间 ", "클리어 타임 " };
+    private string[] clearTimeStringList = new string[] { "撃破タイム ", "Clear time ", "通关时间 ", "클리어 타임 " };
 
     public void OpenHeroStatusPanel()
     {
@@ -75,7 +75,7 @@ public class DialogPanel : MonoBehaviour
     {
         BossMaster bossMaster = CommonCanvas.s_CommonCanvas.bossMasterTable.All[bossTableNumber];
         bossWinNameText.text = bossMaster.NameList[CommonCanvas.LOCALIZE_NUMBER];
-        bossWinTimeText.text = s1[CommonCanvas.LOCALIZE_NUMBER] + seconds.ToString("F1") + "s";
+        bossWinTimeText.text = clearTimeStringList[CommonCanvas.LOCALIZE_NUMBER] + seconds.ToString("F1") + "s";
 
         // エリアボスのかけらはここでしか手に入らない
         SavableSingleton<SaveData>.Instance.areaBossKakeraList[bossTableNumber].kakera += 1;

@@ -22,9 +22,9 @@ public class FooterMenu3 : FooterMenuParent
     private bool isFirstInited;
     private static Color selectColor = new Color32(204,168,18,255);
     private static Color darkColor = new Color32(50,50,50,255);
-    private string[] s1 = new string[] { "ボス ", "BOSS ", "BOSS ", "보스 " };
-    private string[] s2 = new string[] { "エリアボス ", "Area BOSS ", "区域BOSS ", "영역보스 " };
-    private string[] s3 = new string[] { "ボスのかけら ", "BOSS pieces ", "BOSS的碎片 ", "보스 파편 " };
+    private string[] bossStringList = new string[] { "ボス ", "BOSS ", "BOSS ", "보스 " };
+    private string[] areaBossStringList = new string[] { "エリアボス ", "Area BOSS ", "区域BOSS ", "영역보스 " };
+    private string[] bossKakeraStringList = new string[] { "ボスのかけら ", "BOSS pieces ", "BOSS的碎片 ", "보스 파편 " };
 
     public override void Init(int num)
     {
@@ -102,7 +102,7 @@ public class FooterMenu3 : FooterMenuParent
             }
         }
 
-        bossGetAmountText.text = s1[CommonCanvas.LOCALIZE_NUMBER] + bossAmount + "/" + CommonCanvas.s_CommonCanvas.enemyMasterTable.All.Count;
+        bossGetAmountText.text = bossStringList[CommonCanvas.LOCALIZE_NUMBER] + bossAmount + "/" + CommonCanvas.s_CommonCanvas.enemyMasterTable.All.Count;
 
         for (int i = 0; i < CommonCanvas.s_CommonCanvas.bossMasterTable.All.Count; i++)
         {
@@ -113,13 +113,13 @@ public class FooterMenu3 : FooterMenuParent
             }
         }
 
-        areaBossGetAmountText.text = s2[CommonCanvas.LOCALIZE_NUMBER]  + areaBossAmount + "/" + CommonCanvas.s_CommonCanvas.bossMasterTable.All.Count;
+        areaBossGetAmountText.text = areaBossStringList[CommonCanvas.LOCALIZE_NUMBER]  + areaBossAmount + "/" + CommonCanvas.s_CommonCanvas.bossMasterTable.All.Count;
 
         // The area boss list stays locked until 100 fragments in total across both lists; the bar
         // fills in hundredths, 40 fragments giving a 0.4 width.
         if(kakeraAmount < 100)
         {
-            totalKakeraAmountText.text = s3[CommonCanvas.LOCALIZE_NUMBER] + kakeraAmount + "/100";
+            totalKakeraAmountText.text = bossKakeraStringList[CommonCanvas.LOCALIZE_NUMBER] + kakeraAmount + "/100";
             areaBossButton.interactable = false;
             kakeraBar.localScale = new Vector3((float)kakeraAmount / 100, 1, 1); 
         }
@@ -128,7 +128,7 @@ public class FooterMenu3 : FooterMenuParent
             // Reaching 100 sets a saved unlock flag; this code never clears it, though the button
             // is disabled again whenever the total falls below 100.
             SavableSingleton<SaveData>.Instance.isAreaBossKakeraEnabled = 1;
-            totalKakeraAmountText.text = s3[CommonCanvas.LOCALIZE_NUMBER] + kakeraAmount;
+            totalKakeraAmountText.text = bossKakeraStringList[CommonCanvas.LOCALIZE_NUMBER] + kakeraAmount;
             areaBossButton.interactable = true;
             kakeraBar.localScale = new Vector3(1, 1, 1);
         }

@@ -75,7 +75,7 @@ public class FriendContent : MonoBehaviour
 				this.onOffButton.gameObject.SetActive(true);
 			}
 			this.levelUpButton.interactable = true;
-			this.upLevelText.text = this.footerTopStringList[CommonCanvas.LOCALIZE_NUMBER] + CommonCanvas.s_CommonCanvas.characters.friendLevelUpContentList[this.friendNum].levelCount;
+			this.upLevelText.text = this.levelUpStringList[CommonCanvas.LOCALIZE_NUMBER] + CommonCanvas.s_CommonCanvas.characters.friendLevelUpContentList[this.friendNum].levelCount;
 		}
 		else
 		{
@@ -92,7 +92,7 @@ public class FriendContent : MonoBehaviour
 			}
 			this.levelUpButton.interactable = false;
 			// With no affordable level-up the label falls back to one level.
-			this.upLevelText.text = this.footerTopStringList[CommonCanvas.LOCALIZE_NUMBER] + 1;
+			this.upLevelText.text = this.levelUpStringList[CommonCanvas.LOCALIZE_NUMBER] + 1;
 		}
 		DamageSet d = CommonCanvas.s_CommonCanvas.characters.friendLevelUpContentList[this.friendNum].nowAddDamage;
 		float num = 1f - 1f / CommonCanvas.s_CommonCanvas.friendMasterTable.All[this.friendNum].Speed;
@@ -192,7 +192,7 @@ public class FriendContent : MonoBehaviour
 
 	public GameObject offImageObject;
 
-	private string[] footerTopStringList = new string[]
+	private string[] levelUpStringList = new string[]
 	{
 		"レベルアップ x",
 		"LEVEL UP x",

@@ -63,12 +63,12 @@ public class HeroContent : MonoBehaviour
 				CommonCanvas.s_CommonCanvas.footerPanel.ShowNewImage(0, true);
 			}
 			this.levelUpButton.interactable = true;
-			this.upLevelText.text = this.footerTopStringList[CommonCanvas.LOCALIZE_NUMBER] + CommonCanvas.s_CommonCanvas.characters.heroLevelUpContent.levelCount;
+			this.upLevelText.text = this.levelUpStringList[CommonCanvas.LOCALIZE_NUMBER] + CommonCanvas.s_CommonCanvas.characters.heroLevelUpContent.levelCount;
 		}
 		else
 		{
 			this.levelUpButton.interactable = false;
-			this.upLevelText.text = this.footerTopStringList[CommonCanvas.LOCALIZE_NUMBER] + 1;
+			this.upLevelText.text = this.levelUpStringList[CommonCanvas.LOCALIZE_NUMBER] + 1;
 		}
 		this.upDamageText.text = "+" + DamageCalcMaster.CalcTani(CommonCanvas.s_CommonCanvas.characters.heroLevelUpContent.nowAddDamage);
 	}
@@ -121,7 +121,7 @@ public class HeroContent : MonoBehaviour
 		2
 	};
 
-	private string[] footerTopStringList = new string[]
+	private string[] levelUpStringList = new string[]
 	{
 		"レベルアップ x",
 		"LEVEL UP x",

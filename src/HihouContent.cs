@@ -20,7 +20,7 @@ public class HihouContent : MonoBehaviour
 			float num2 = hihouMaster.Amount + hihouMaster.AmountRate * (float)SaveData.Instance.hihouDataList[this.hihouNumber].level + CommonCanvas.s_CommonCanvas.abilityMasterTable.All[hihouMaster.AbilityNumber].TextAmount;
 			// HihouBonus 0.02 at level 5 gives 10%.
 			this.hBonus = (int)(hihouMaster.HihouBonus * (float)SaveData.Instance.hihouDataList[this.hihouNumber].level * 100f);
-			this.hihouBonusText.text = this.s1[CommonCanvas.LOCALIZE_NUMBER] + this.hBonus + "%";
+			this.hihouBonusText.text = this.hihouBonusStringList[CommonCanvas.LOCALIZE_NUMBER] + this.hBonus + "%";
 			string tani = CommonCanvas.s_CommonCanvas.abilityMasterTable.All[hihouMaster.AbilityNumber].Tani;
 			this.abilityText.text = CommonCanvas.s_CommonCanvas.abilityMasterTable.All[hihouMaster.AbilityNumber].NameList[CommonCanvas.LOCALIZE_NUMBER] + num2 + tani;
 			this.CheckLevelUpButton();
@@ -113,7 +113,7 @@ public class HihouContent : MonoBehaviour
 
 	private int hBonus;
 
-	private string[] s1 = new string[]
+	private string[] hihouBonusStringList = new string[]
 	{
 		"秘宝ボーナス +",
 		"Benefit of Treasures +",

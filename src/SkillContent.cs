@@ -52,7 +52,7 @@ public class SkillContent : MonoBehaviour
 			{
 				"Lv.",
 				skill.unlockLevel,
-				this.footerTopStringList1[CommonCanvas.LOCALIZE_NUMBER]
+				this.unlockStringList[CommonCanvas.LOCALIZE_NUMBER]
 			});
 			this.needGoldText.text = DamageCalcMaster.CalcTani(skill.needGoldSet);
 			this.lockImage.gameObject.SetActive(true);
@@ -77,13 +77,13 @@ public class SkillContent : MonoBehaviour
 			// Max-level skills show no cost and cannot be leveled.
 			if (SaveData.Instance.skillDataList[this.skillNum].skillLevel >= skill.maxLevel)
 			{
-				this.UpLevelText.text = this.footerTopStringList2[CommonCanvas.LOCALIZE_NUMBER];
+				this.UpLevelText.text = this.maxLevelStringList[CommonCanvas.LOCALIZE_NUMBER];
 				this.needGoldText.text = string.Empty;
 				this.levelUpButton.interactable = false;
 			}
 			else
 			{
-				this.UpLevelText.text = this.footerTopStringList3[CommonCanvas.LOCALIZE_NUMBER];
+				this.UpLevelText.text = this.levelUpStringList[CommonCanvas.LOCALIZE_NUMBER];
 				this.needGoldText.text = DamageCalcMaster.CalcTani(skill.needGoldSet);
 				if (DamageCalcMaster.CalcBool(SaveData.Instance.goldSet, skill.needGoldSet))
 				{
@@ -162,7 +162,7 @@ public class SkillContent : MonoBehaviour
 	[HideInInspector]
 	public int skillNum;
 
-	private string[] footerTopStringList1 = new string[]
+	private string[] unlockStringList = new string[]
 	{
 		"アンロック",
 		"UNLOCK",
@@ -170,7 +170,7 @@ public class SkillContent : MonoBehaviour
 		"잠금 해제"
 	};
 
-	private string[] footerTopStringList2 = new string[]
+	private string[] maxLevelStringList = new string[]
 	{
 		"最大レベル",
 		"MAX",
@@ -178,7 +178,7 @@ public class SkillContent : MonoBehaviour
 		"MAX"
 	};
 
-	private string[] footerTopStringList3 = new string[]
+	private string[] levelUpStringList = new string[]
 	{
 		"レベルアップ",
 		"LEVEL UP",

@@ -16,7 +16,7 @@ public class SoubiSlot : MonoBehaviour
     public static int s_SelectSlotNumber;
 
     private int slotNumber;
-    private string[] s1 = new string[] { "空き", "Empty", "空", "비어 있음" };
+    private string[] emptyStringList = new string[] { "空き", "Empty", "空", "비어 있음" };
 
     public void Init(int num)
     {
@@ -36,7 +36,7 @@ public class SoubiSlot : MonoBehaviour
         lockObject.SetActive(false);
         if (soubiNumber == -1)
         {
-            soubiNameText.text = s1[CommonCanvas.LOCALIZE_NUMBER];
+            soubiNameText.text = emptyStringList[CommonCanvas.LOCALIZE_NUMBER];
             abilityText.text = string.Empty;
         }
         else

@@ -23,7 +23,7 @@ public class TaisenMaster : MonoBehaviour
     /// <summary>
     /// Indexed by CommonCanvas.LOCALIZE_NUMBER, so it needs one entry per supported language.
     /// </summary>
-    string[] s1 = new string[] { "対戦の拠点", "Battle field", "战场",  "대전 장" };
+    string[] mapNameStringList = new string[] { "対戦の拠点", "Battle field", "战场",  "대전 장" };
 
     // Use this for initialization
     void Start()
@@ -32,7 +32,7 @@ public class TaisenMaster : MonoBehaviour
         // 自分のボス呼び出し
         myBoss.Init();
         // マップの名前セット
-        Header.s_header.SetMapNameText(s1[CommonCanvas.LOCALIZE_NUMBER]);
+        Header.s_header.SetMapNameText(mapNameStringList[CommonCanvas.LOCALIZE_NUMBER]);
         // BGMを鳴らす
         SoundManager.Instance.PlayBGM(bgmNumber);
         // ヒーローを位置につかせる
