@@ -39,7 +39,7 @@ public static class DamageCalcMaster
             x = y;
             y = t;
         }
-        double sum = (double)x.damage + y.damage * Math.Pow(10, y.rate - x.rate);
+        double sum = x.damage + y.damage * Math.Pow(10, y.rate - x.rate);
         // floatの精度より小さい差は0とする（打ち消し合った残り）
         if (Math.Abs(sum) < 1e-6)
         {

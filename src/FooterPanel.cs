@@ -15,8 +15,8 @@ public class FooterPanel : MonoBehaviour
 		// PressMenuButton checks by button index.
 		if (SaveData.Instance.tutorialBoolIntList[6] == 0)
 		{
-			GameObject gameObject = Object.Instantiate<GameObject>(Resources.Load<GameObject>("Effect/TutorialPrefab"), CommonCanvas.s_CommonCanvas.transform);
-			gameObject.GetComponent<TutorialPanel>().Init(6);
+			GameObject tutorialPanel = Instantiate(Resources.Load<GameObject>("Effect/TutorialPrefab"), CommonCanvas.s_CommonCanvas.transform);
+			tutorialPanel.GetComponent<TutorialPanel>().Init(6);
 		}
 	}
 
@@ -51,8 +51,8 @@ public class FooterPanel : MonoBehaviour
 		SoundManager.Instance.PlaySE(0);
 		if (SaveData.Instance.tutorialBoolIntList[buttonNum] == 0)
 		{
-			GameObject gameObject = Object.Instantiate<GameObject>(Resources.Load<GameObject>("Effect/TutorialPrefab"), CommonCanvas.s_CommonCanvas.transform);
-			gameObject.GetComponent<TutorialPanel>().Init(buttonNum);
+			GameObject tutorialPanel = Instantiate(Resources.Load<GameObject>("Effect/TutorialPrefab"), CommonCanvas.s_CommonCanvas.transform);
+			tutorialPanel.GetComponent<TutorialPanel>().Init(buttonNum);
 		}
 		this.SetCrystalText();
 		// Scale-in only when the parent is hidden; switching tabs while it is open keeps its
@@ -60,15 +60,7 @@ public class FooterPanel : MonoBehaviour
 		if (!this.menuParent.activeInHierarchy)
 		{
 			this.menuParent.SetActive(true);
-			iTween.ScaleTo(this.menuParent, iTween.Hash(new object[]
-			{
-				"y",
-				1f,
-				"delay",
-				0,
-				"time",
-				0.2f
-			}));
+			iTween.ScaleTo(this.menuParent, iTween.Hash("y", 1f, "delay", 0, "time", 0.2f));
 		}
 		// Every menu is hidden first so that only the chosen one is shown after its Init.
 		for (int i = 0; i < this.menuList.Length; i++)
@@ -110,19 +102,7 @@ public class FooterPanel : MonoBehaviour
 		FooterPanel.nowOpenMenuNumber = -1;
 		// The parent is only deactivated in OnCompleteCallback, after the 0.3 s shrink, so it
 		// stays visible while it animates.
-		iTween.ScaleTo(this.menuParent, iTween.Hash(new object[]
-		{
-			"y",
-			0f,
-			"delay",
-			0,
-			"time",
-			0.3f,
-			"oncomplete",
-			"OnCompleteCallback",
-			"oncompletetarget",
-			base.gameObject
-		}));
+		iTween.ScaleTo(this.menuParent, iTween.Hash("y", 0f, "delay", 0, "time", 0.3f, "oncomplete", "OnCompleteCallback", "oncompletetarget", base.gameObject));
 	}
 
 	public void OnCompleteCallback()

@@ -21,8 +21,8 @@ public class FriendContent : MonoBehaviour
 		this.levelText.text = "Lv." + SaveData.Instance.friendDataList[this.friendNum].friendLevel;
 		DamageSet d = CommonCanvas.s_CommonCanvas.characters.CalcFriendDamage(num);
 		// Speed adjustment: a Speed of 2 gives 0.5, and the damage is then scaled by -0.5.
-		float num2 = 1f - 1f / friendMaster.Speed;
-		DamageSet damageSet = DamageCalcMaster.CalcBairitu(d, -num2);
+		float speedRate = 1f - 1f / friendMaster.Speed;
+		DamageSet damageSet = DamageCalcMaster.CalcBairitu(d, -speedRate);
 		this.damageText.text = DamageCalcMaster.CalcTani(damageSet);
 		// Companion sprites start at index 3 of the shared image list, so companion 0 uses entry
 		// 3.
@@ -30,10 +30,10 @@ public class FriendContent : MonoBehaviour
 		this.zokuseiImage.sprite = CommonCanvas.s_CommonCanvas.zokuseiImageList[friendMaster.ZokuseiNumber];
 		FriendContent.SetFriendRareFrame(SaveData.Instance.friendDataList[this.friendNum].kyokaLevel, this.rareFrameImage);
 		this.skillText.text = CommonCanvas.s_CommonCanvas.abilityMasterTable.All[friendMaster.SkillNumber].NameList[CommonCanvas.LOCALIZE_NUMBER] + (friendMaster.skillPower + CommonCanvas.s_CommonCanvas.abilityMasterTable.All[friendMaster.SkillNumber].TextAmount);
-		float num3 = (float)CommonCanvas.s_CommonCanvas.friendMasterTable.All[this.friendNum].SkillUpCount;
+		float skillUpCount = CommonCanvas.s_CommonCanvas.friendMasterTable.All[this.friendNum].SkillUpCount;
 		// Progress toward the next skill-up: at level 7 with SkillUpCount 5 the bar is 7 % 5 / 5 =
 		// 0.4 wide.
-		this.skillBar.localScale = new Vector3((float)SaveData.Instance.friendDataList[this.friendNum].friendLevel % num3 / num3, 1f, 1f);
+		this.skillBar.localScale = new Vector3(SaveData.Instance.friendDataList[this.friendNum].friendLevel % skillUpCount / skillUpCount, 1f, 1f);
 		base.gameObject.SetActive(true);
 		return damageSet;
 	}
@@ -95,8 +95,8 @@ public class FriendContent : MonoBehaviour
 			this.upLevelText.text = this.levelUpStringList[CommonCanvas.LOCALIZE_NUMBER] + 1;
 		}
 		DamageSet d = CommonCanvas.s_CommonCanvas.characters.friendLevelUpContentList[this.friendNum].nowAddDamage;
-		float num = 1f - 1f / CommonCanvas.s_CommonCanvas.friendMasterTable.All[this.friendNum].Speed;
-		DamageSet damageSet = DamageCalcMaster.CalcBairitu(d, -num);
+		float speedRate = 1f - 1f / CommonCanvas.s_CommonCanvas.friendMasterTable.All[this.friendNum].Speed;
+		DamageSet damageSet = DamageCalcMaster.CalcBairitu(d, -speedRate);
 		this.upDamageText.text = "+" + DamageCalcMaster.CalcTani(damageSet) + " DPS";
 	}
 

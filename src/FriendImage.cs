@@ -39,21 +39,7 @@ public class FriendImage : MonoBehaviour
 	{
 		// Pops to 1.2x and tweens back to 1 in 0.2 s as the hit feedback.
 		base.transform.localScale = this.upScale;
-		iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			1f,
-			"y",
-			1f,
-			"delay",
-			0,
-			"time",
-			0.2f,
-			"oncomplete",
-			"OnCompleteCallback",
-			"oncompletetarget",
-			base.gameObject
-		}));
+		iTween.ScaleTo(base.gameObject, iTween.Hash("x", 1f, "y", 1f, "delay", 0, "time", 0.2f, "oncomplete", "OnCompleteCallback", "oncompletetarget", base.gameObject));
 		this.outline.effectColor = c;
 		this.damageText.text = DamageCalcMaster.CalcTani(d);
 		this.damageTextObject.SetActive(true);
@@ -65,21 +51,7 @@ public class FriendImage : MonoBehaviour
 	public void TaisenAttack(int d, Color32 c)
 	{
 		base.transform.localScale = this.upScale;
-		iTween.ScaleTo(base.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			1f,
-			"y",
-			1f,
-			"delay",
-			0,
-			"time",
-			0.2f,
-			"oncomplete",
-			"OnCompleteCallback",
-			"oncompletetarget",
-			base.gameObject
-		}));
+		iTween.ScaleTo(base.gameObject, iTween.Hash("x", 1f, "y", 1f, "delay", 0, "time", 0.2f, "oncomplete", "OnCompleteCallback", "oncompletetarget", base.gameObject));
 		this.outline.effectColor = c;
 		this.damageText.text = d.ToString();
 		this.damageTextObject.SetActive(true);

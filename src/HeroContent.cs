@@ -74,19 +74,19 @@ public class HeroContent : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Cycles four frames in the order 1, 0, 1, 2; num wraps after index 3 to match imageNumList's
+	/// Cycles four frames in the order 1, 0, 1, 2; imageIndex wraps after 3 to match imageNumList's
 	/// length.
 	/// </summary>
 	public void Changer()
 	{
-		this.heroImage.sprite = this.spList[this.imageNumList[this.num]];
-		if (this.num < 3)
+		this.heroImage.sprite = this.spList[this.imageNumList[this.imageIndex]];
+		if (this.imageIndex < 3)
 		{
-			this.num++;
+			this.imageIndex++;
 		}
 		else
 		{
-			this.num = 0;
+			this.imageIndex = 0;
 		}
 	}
 
@@ -129,7 +129,7 @@ public class HeroContent : MonoBehaviour
 		"레벨 업 x"
 	};
 
-	private int num;
+	private int imageIndex;
 
 	public static bool isGotHeroImage;
 

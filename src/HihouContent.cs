@@ -17,12 +17,12 @@ public class HihouContent : MonoBehaviour
 			this.hihouImage.sprite = CommonCanvas.s_CommonCanvas.hihouImageList[this.hihouNumber];
 			this.hihouNameText.text = hihouMaster.NameList[CommonCanvas.LOCALIZE_NUMBER];
 			this.levelText.text = "Lv." + SaveData.Instance.hihouDataList[this.hihouNumber].level.ToString();
-			float num2 = hihouMaster.Amount + hihouMaster.AmountRate * (float)SaveData.Instance.hihouDataList[this.hihouNumber].level + CommonCanvas.s_CommonCanvas.abilityMasterTable.All[hihouMaster.AbilityNumber].TextAmount;
+			float amount = hihouMaster.Amount + hihouMaster.AmountRate * SaveData.Instance.hihouDataList[this.hihouNumber].level + CommonCanvas.s_CommonCanvas.abilityMasterTable.All[hihouMaster.AbilityNumber].TextAmount;
 			// HihouBonus 0.02 at level 5 gives 10%.
-			this.hBonus = (int)(hihouMaster.HihouBonus * (float)SaveData.Instance.hihouDataList[this.hihouNumber].level * 100f);
+			this.hBonus = (int)(hihouMaster.HihouBonus * SaveData.Instance.hihouDataList[this.hihouNumber].level * 100f);
 			this.hihouBonusText.text = this.hihouBonusStringList[CommonCanvas.LOCALIZE_NUMBER] + this.hBonus + "%";
 			string tani = CommonCanvas.s_CommonCanvas.abilityMasterTable.All[hihouMaster.AbilityNumber].Tani;
-			this.abilityText.text = CommonCanvas.s_CommonCanvas.abilityMasterTable.All[hihouMaster.AbilityNumber].NameList[CommonCanvas.LOCALIZE_NUMBER] + num2 + tani;
+			this.abilityText.text = CommonCanvas.s_CommonCanvas.abilityMasterTable.All[hihouMaster.AbilityNumber].NameList[CommonCanvas.LOCALIZE_NUMBER] + amount + tani;
 			this.CheckLevelUpButton();
 			base.gameObject.SetActive(true);
 			// Delayed so activeInHierarchy reflects whether the menu holding this row is open.
@@ -66,9 +66,9 @@ public class HihouContent : MonoBehaviour
 	{
 		// Cost in stones is the level plus a fifth of the bonus percent: level 5 with 10% costs 5
 		// + 2 = 7.
-		int num = SaveData.Instance.hihouDataList[this.hihouNumber].level + this.hBonus / 5;
-		this.needAmountText.text = num.ToString();
-		if (num > SaveData.Instance.stone)
+		int needStone = SaveData.Instance.hihouDataList[this.hihouNumber].level + this.hBonus / 5;
+		this.needAmountText.text = needStone.ToString();
+		if (needStone > SaveData.Instance.stone)
 		{
 			this.thisButton.interactable = false;
 		}

@@ -27,9 +27,9 @@ public class SkillContent : MonoBehaviour
 					this.waitLabel.gameObject.SetActive(true);
 					this.useButton.interactable = false;
 					// Cooldown shown as mm:ss: 125 seconds reads 02:05.
-					int num = (int)CommonCanvas.s_CommonCanvas.skillMaster.skillList[this.skillNum].waitTimer / 60;
-					int num2 = (int)CommonCanvas.s_CommonCanvas.skillMaster.skillList[this.skillNum].waitTimer % 60;
-					this.waitTimeText.text = string.Format("{0:D2}", num) + ":" + string.Format("{0:D2}", num2);
+					int minute = (int)CommonCanvas.s_CommonCanvas.skillMaster.skillList[this.skillNum].waitTimer / 60;
+					int second = (int)CommonCanvas.s_CommonCanvas.skillMaster.skillList[this.skillNum].waitTimer % 60;
+					this.waitTimeText.text = string.Format("{0:D2}", minute) + ":" + string.Format("{0:D2}", second);
 				}
 				else
 				{
@@ -48,12 +48,7 @@ public class SkillContent : MonoBehaviour
 		this.useTimeText.text = string.Empty;
 		if (SaveData.Instance.skillDataList[this.skillNum].skillLevel == 0)
 		{
-			this.UpLevelText.text = string.Concat(new object[]
-			{
-				"Lv.",
-				skill.unlockLevel,
-				this.unlockStringList[CommonCanvas.LOCALIZE_NUMBER]
-			});
+			this.UpLevelText.text = "Lv." + skill.unlockLevel + this.unlockStringList[CommonCanvas.LOCALIZE_NUMBER];
 			this.needGoldText.text = DamageCalcMaster.CalcTani(skill.needGoldSet);
 			this.lockImage.gameObject.SetActive(true);
 			this.useButton.interactable = false;

@@ -112,18 +112,18 @@ public class SkillMaster : MonoBehaviour
             }
 
             // バックエンドの現在時刻から残りの待機時間を求める
-            int hoge = 0;
+            int remainingTime = 0;
             // A zero server time means it is unknown, so no saved cooldown is restored.
             if (BackendMaster.s_BackEndMaster.userData.nowtime != 0)
             {
-                hoge = SavableSingleton<SaveData>.Instance.skillDataList[skillNumber].usedTime - BackendMaster.s_BackEndMaster.userData.nowtime;
+                remainingTime = SavableSingleton<SaveData>.Instance.skillDataList[skillNumber].usedTime - BackendMaster.s_BackEndMaster.userData.nowtime;
             }
 
             // 使用中である,または保存時刻から待機中であるかの判定する
-            if (hoge > 0)
+            if (remainingTime > 0)
             {
                 skillList[skillNumber].isWaiting = true;
-                skillList[skillNumber].waitTimer = hoge;
+                skillList[skillNumber].waitTimer = remainingTime;
             }
         }
     }
