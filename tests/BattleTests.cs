@@ -1,5 +1,5 @@
-// Jobs 1 to 8 of the tests issue: the title, the battle screen, bosses, companions and the hero's
-// level up, each driven through the host's typed commands.
+// The title, the battle screen, bosses, companions and the hero's level up, each driven through
+// the host's typed commands.
 using System.Linq;
 using Example;
 using UnityEngine;

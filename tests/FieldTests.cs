@@ -1,5 +1,5 @@
-// Jobs 18 to 25 of the tests issue: the versus field, the limited offer, review, sharing, ads,
-// languages, the balance calculator and the library calls.
+// The versus field, the limited offer, review, sharing, ads, languages, the balance calculator and
+// the library calls.
 using System;
 using System.Collections.Generic;
 using System.IO;

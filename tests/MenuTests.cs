@@ -1,4 +1,4 @@
-// Jobs 9 to 17 of the tests issue: skills, the footer's tabs, saving and the tensei.
+// Skills, the footer's tabs, saving and the tensei.
 using System;
 using System.IO;
 using System.Linq;

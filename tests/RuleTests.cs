@@ -1,4 +1,4 @@
-// The rules that the jobs rest on: big-number arithmetic, master tables, the save's round trip,
+// The rules that the game rests on: big-number arithmetic, master tables, the save's round trip,
 // level growth and drop ranks.
 using System;
 using System.Globalization;
