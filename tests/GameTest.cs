@@ -104,10 +104,13 @@ public abstract class GameTest : IDisposable
     {
         Run("quit");
         EngineLoop.Reset();
-        typeof(SavableSingleton<SaveData>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        ForgetSaveData();
         ResetStatics();
         Run("scene " + scene, "wait 0.6");
     }
+
+    /// <summary>Drops the loaded save, so the next access reads PlayerPrefs again.</summary>
+    protected static void ForgetSaveData() => typeof(SavableSingleton<SaveData>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 
     protected static T One<T>() where T : Component => (T)Commands.Components(typeof(T), true).Single();
 }

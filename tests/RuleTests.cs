@@ -4,7 +4,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using LitJson;
 using UnityEngine;
 using Xunit;
@@ -131,7 +130,7 @@ public class RuleTests : GameTest
 
         // read back from the file, as a new process does
         EngineLoop.Reset();
-        typeof(SavableSingleton<SaveData>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        ForgetSaveData();
         SaveData e = Data;
         Assert.NotSame(d, e);
         Assert.Equal(42, e.crystal);
